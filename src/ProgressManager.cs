@@ -123,3 +123,8 @@ public class RichPepe{
     public int totalCoins;
     public int tickets;
 }
+
+[System.Serializable]
+public class Harambe {
+    public bool[] boughtCars = new bool[0];
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarBody : MonoBehaviour {
+    public CarController controller;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarMenuId : MonoBehaviour {
+    public bool bought;
+}
