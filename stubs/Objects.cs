@@ -137,7 +137,6 @@ namespace UnityEngine {
         }
 
         public Transform root => up == null ? this : up.root;
-        public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
 
         // Parents move their children; rotation and scale are not applied to them.
