@@ -39,12 +39,11 @@ public class ShareImage : MonoBehaviour {
         // The file is written asynchronously, so the preview is loaded a second later instead of
         // immediately.
         Invoke("ShowScreenShot", 1f);
-        image.gameObject.SetActive(true);
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", url);
+        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + url);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
         // The share text uses the stored best distance, not the current run.
         string highScore = PlayerPrefs.GetInt("longestDist", 0).ToString();
@@ -65,6 +64,7 @@ public class ShareImage : MonoBehaviour {
         texture.LoadImage(bytes);
         image.texture = texture;
         image.color = Color.white;
+        image.gameObject.SetActive(true);
         FxManager.fxMan.GlobalAudioPlayer(FxManager.fxMan.shutter);
         image.transform.GetChild(0).gameObject.SetActive(false);
     }

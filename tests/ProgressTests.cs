@@ -70,7 +70,9 @@ public class ProgressTests : Play {
         Host.Frame(0.02f);
         Assert.True(File.Exists(dir + "/ScreenGrabCB.jpg"));
         Assert.Null(preview.GetComponent<UnityEngine.UI.RawImage>().texture);
+        Assert.False(preview.activeSelf);
         Frames(2, 0.5f);
+        Assert.True(preview.activeSelf);
         var image = preview.GetComponent<UnityEngine.UI.RawImage>();
         Assert.Equal(Screen.width, image.texture.width);
         Assert.Equal(Color.white, image.color);
@@ -84,7 +86,7 @@ public class ProgressTests : Play {
         var intent = ((AndroidJavaObject)args[0]).calls.ToDictionary(c => c.method + " " + c.args[0], c => c.args.Last());
         Assert.Equal("image/jpeg", intent["setType image/jpeg"]);
         Assert.Contains("setAction ACTION_SEND", intent.Keys);
-        Assert.Equal(dir + "/ScreenGrabCB.jpg", ((AndroidJavaObject)intent["putExtra EXTRA_STREAM"]).calls.Single().args[0]);
+        Assert.Equal("file://" + dir + "/ScreenGrabCB.jpg", ((AndroidJavaObject)intent["putExtra EXTRA_STREAM"]).calls.Single().args[0]);
         Assert.Contains("321", (string)intent["putExtra EXTRA_TEXT"]);
         Assert.Equal("Best Game Ever", intent["putExtra EXTRA_SUBJECT"]);
     }
