@@ -121,10 +121,10 @@ public class MyPoolOld : MonoBehaviour {
 
         // Runs once per second after a one second delay rather than every frame, so an object may
         // stay active up to about a second after passing the 10 unit mark.
-        InvokeRepeating("DisablePhyzixObjects", 1.0f, 1.0f);
+        InvokeRepeating("DisablePhysicsObjects", 1.0f, 1.0f);
     }
     
-    void DisablePhyzixObjects() {
+    void DisablePhysicsObjects() {
         foreach(GameObject p in physicsObjects) {
             if (p.activeInHierarchy) {
                 // Only objects behind the player are affected: at player z 40 an object at z 29
