@@ -12,7 +12,7 @@ public class ShareImage : MonoBehaviour {
     bool isProcessing;
     public RawImage image;
     string url;
-    AndroidJavaObject obj;
+    AndroidJavaObject activity;
     AndroidJavaObject intent;
     string shareText = "I Love #Crossy Brakes by #TelneVex. Beat My HighScore of ";
     string gameLink = "\nDownload now on Play Store at \nhttps://play.google.com/store/apps/details?id=com.TelneVex.CrossyBrakes";
@@ -51,8 +51,7 @@ public class ShareImage : MonoBehaviour {
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
         intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        obj = currentActivity;
+        activity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         intent = intentObject;
         isProcessing = false;
     }
@@ -70,7 +69,7 @@ public class ShareImage : MonoBehaviour {
     }
 
     public void ShareScreenShot() {
-        // Requires TakeScreenshot to have completed first; before that obj and intent are null.
-        obj.Call("startActivity", intent);
+        // Requires TakeScreenshot to have completed first; before that activity and intent are null.
+        activity.Call("startActivity", intent);
     }
 }
