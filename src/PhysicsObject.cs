@@ -34,8 +34,7 @@ public class PhysicsObject : MonoBehaviour
             rig.AddForce(dir, ForceMode.Impulse);
         }
         // Assumes the collision has at least one contact point.
-        ContactPoint col = c.contacts[0];
-        FxManager.fxMan.PlayDustPs(col.point);
+        FxManager.fxMan.PlayDustPs(c.contacts[0].point);
 
     }
 }

@@ -88,10 +88,9 @@ public class Settings : MonoBehaviour {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit)) {
-                string name = hit.collider.name;
                 // Radio is matched by object name, shadows by tag; either tap also shows an ad and
                 // calls the settings handler.
-                if (name == "Radio") {
+                if (hit.collider.name == "Radio") {
                     ADController.ShowAD0809();
                     ToggleMusic();
                     menuUI.Click_Settings();
